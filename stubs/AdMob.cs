@@ -1,0 +1,10 @@
+// Stand-in for the ad plug-in (never a real ad service): it only records that an interstitial was
+// asked for.
+public class SA_Singleton<T> where T : new() {
+	public static T instance { get; } = new T();
+}
+
+public class AndroidAdMobController : SA_Singleton<AndroidAdMobController> {
+	public int interstitials;
+	public void ShowInterstitialAd() => interstitials++;
+}

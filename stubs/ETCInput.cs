@@ -1,0 +1,9 @@
+// Stand-in for the touch controls' ETCInput (not the package): it reports what the caller sets.
+using System.Collections.Generic;
+
+public static class ETCInput {
+	public static Dictionary<string, float> axes = new();
+	public static HashSet<string> buttons = new();
+	public static float GetAxis(string name) => axes.GetValueOrDefault(name);
+	public static bool GetButton(string name) => buttons.Contains(name);
+}
