@@ -56,7 +56,7 @@ public static class Scenes {
 		game.youwin = true;
 		sky = Add<ambiance>("ambiance");
 		sky.sky = new[] { new Material { name = "day" }, new Material { name = "night" } };
-		sky.colfog = new[] { new Color(0, 0.5f, 1), new Color(1, 0.5f, 0), new Color(0.5f, 0.5f, 0.5f) };
+		sky.colfog = new[] { new Color(0, 0.5f, 1), new Color(1, 0.5f, 0) };
 		sky.light = Add<Light>("sun");
 		gun = Add<Weapon>("archer");
 		gun.gameObject.tag = "hum";

@@ -73,6 +73,10 @@ public class Jobs {
 		Assert.Equal((2, false, 1), (m.transform.position.z, gun.obj_effect.activeSelf, Object.FindObjectsOfType<Missile>().Length));
 		Run(5);
 		Assert.DoesNotContain(m, Object.FindObjectsOfType<Missile>());
+		Play(0);
+		gun.gameObject.tag = "orc";
+		Run(0.02f);
+		Assert.Equal("hum", gun.taged);
 	}
 
 	[Fact]
@@ -105,7 +109,7 @@ public class Jobs {
 	public void Ambiance_follows_the_level_and_wraps () {
 		Play(3);
 		Run(0.02f);
-		Assert.Equal((sky.sky[1], new Color(0, 0.5f, 1), new Color(0.5f, 0.75f, 1)), (RenderSettings.skybox, RenderSettings.fogColor, sky.light.color));
+		Assert.Equal((sky.sky[1], new Color(1, 0.5f, 0), new Color(1, 0.75f, 0.5f)), (RenderSettings.skybox, RenderSettings.fogColor, sky.light.color));
 	}
 
 	[Fact]
