@@ -12,7 +12,7 @@ public static class Scenes {
 	public static GameObject lamp;
 	public static Ending end;
 
-	// The engine starts on an empty scene 0, "Menu", with no input; it builds "Level1" whenever it loads.
+	// The engine starts on an empty scene 0, "Menu", with no input; it builds "Level1" on each load.
 	public static void Menu () {
 		Engine.Reset();
 		ETCInput.axes.Clear();

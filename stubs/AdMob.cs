@@ -1,5 +1,4 @@
-// Stand-in for the ad plug-in (never a real ad service): it only records that an interstitial was
-// asked for.
+// Stand-in for the ad plug-in (never a real ad service): it only counts the interstitials asked for.
 public class SA_Singleton<T> where T : new() {
 	public static T instance { get; } = new T();
 }

@@ -70,7 +70,6 @@ namespace UnityEngine {
 		}
 		public Vector3 up => N.Vector3.Transform(N.Vector3.UnitY, rotation);
 		public Vector3 forward => N.Vector3.Transform(N.Vector3.UnitZ, rotation);
-		// Turns +z to the target, +y staying up.
 		public void LookAt(Vector3 target) =>
 			rotation = N.Quaternion.CreateFromRotationMatrix(N.Matrix4x4.CreateWorld(default, (N.Vector3)position - target, N.Vector3.UnitY));
 	}
@@ -83,7 +82,7 @@ namespace UnityEngine {
 		public void Invoke(string method, float time) => Engine.Later(time, this, () => Call(method));
 	}
 
-	// The host: runs the frames, and hands on each scene that Application loads.
+	// The host: runs the frames and hands on each scene that Application loads.
 	public static class Engine {
 		internal static List<GameObject> objects = new();
 		static List<(float at, MonoBehaviour owner, Action act)> due = new();
@@ -95,7 +94,6 @@ namespace UnityEngine {
 			Time.time = 0;
 			Application.loadedLevel = 0;
 			Input.axes.Clear();
-			Input.keys.Clear();
 		}
 		internal static void Later(float delay, MonoBehaviour owner, Action act) => due.Add((Time.time + delay, owner, act));
 		internal static void Step(MonoBehaviour owner, IEnumerator routine) {

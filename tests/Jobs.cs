@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Scenes;
 
-// The stand-in's state is static: this one class runs its tests one after another, each from an empty scene.
+// The stand-in's state is static: one class runs the tests one at a time, each from an empty scene.
 public class Jobs {
 	// Presses START on a city: "Level1" is loaded and has run no frame yet.
 	static void Play (int city) {
