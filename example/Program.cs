@@ -88,7 +88,7 @@ public static class Scenes {
 
 	public static void Press (string button) {
 		ETCInput.buttons.Add(button);
-		Run(0.02f);
+		Run(0.06f);
 		ETCInput.buttons.Remove(button);
 		Run(0.02f);
 	}

@@ -56,8 +56,8 @@ public class pays_camera : MonoBehaviour {
 			}
 			this.transform.LookAt(Vector3.zero);
 			
-			if(ETCInput.GetButton("droite")){ select += 1;}
-			if(ETCInput.GetButton("gauche")){ select -= 1;}
+			if(ETCInput.GetButtonDown("droite")){ select += 1;}
+			if(ETCInput.GetButtonDown("gauche")){ select -= 1;}
 		}
 		
 		txt_gold.text = GameManager.me.money.ToString();

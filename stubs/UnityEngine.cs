@@ -113,6 +113,7 @@ namespace UnityEngine {
 				due.Remove(d);
 				if (d.owner == null || On(d.owner)) d.act();
 			}
+			ETCInput.held = new(ETCInput.buttons);
 		}
 	}
 
