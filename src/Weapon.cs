@@ -70,6 +70,7 @@ public class Weapon : MonoBehaviour
 			if(obj_effect != null)
 			{
 			 	obj_effect.SetActive(true);
+				StartCoroutine("next_frame");
 			}
 			
 			// Projectiles are removed after five seconds whether or not they hit anything.
@@ -78,7 +79,7 @@ public class Weapon : MonoBehaviour
 	}
 	
 	IEnumerator  next_frame(){
-		// Hides the flash 0.15 seconds after start; later shots reactivate it.
+		// Hides the flash 0.15 seconds after start and after each shot.
 		yield return new WaitForSeconds (0.15f);
 		if(obj_effect != null)
 		obj_effect.SetActive(false);

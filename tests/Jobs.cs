@@ -71,7 +71,8 @@ public class Jobs {
 		gun.oneshoot();
 		Run(0.2f);
 		Assert.Equal((2, false, 1), (m.transform.position.z, gun.obj_effect.activeSelf, Object.FindObjectsOfType<Missile>().Length));
-		Run(5);
+		Run(5.2f);
+		Assert.False(gun.obj_effect.activeSelf);
 		Assert.DoesNotContain(m, Object.FindObjectsOfType<Missile>());
 		Play(0);
 		gun.gameObject.tag = "orc";
