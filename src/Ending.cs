@@ -52,9 +52,8 @@ public class Ending : MonoBehaviour {
 				GameManager.me.lvl_star[GameManager.me.inlevel]++;
 			}
 			Debug.Log("GameManager.me.inlevel"+GameManager.me.inlevel);
-			// Shows only easy.me.score, while money and the best use score plus score_distance;
 			// Best is read before this run can raise it.
-			fin_score.text = "Good Game \n"+easy.me.score.ToString()+"\nBest: "+GameManager.me.lvl[GameManager.me.inlevel].ToString ();
+			fin_score.text = "Good Game \n"+score.ToString()+"\nBest: "+GameManager.me.lvl[GameManager.me.inlevel].ToString ();
 			GameManager.me.money += score;
 			if(score > GameManager.me.lvl[GameManager.me.inlevel]){
 					GameManager.me.lvl[GameManager.me.inlevel] = score;

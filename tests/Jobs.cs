@@ -36,9 +36,9 @@ public class Jobs {
 		Play(1);
 		easy.me.youwin = false;
 		GameManager.me.pub_ready = false;
-		Assert.StartsWith($"Good Game \n120\nBest: 250; money 300, best 250, stars 0, ads {asked};", Ended());
+		Assert.StartsWith($"Good Game \n200\nBest: 250; money 300, best 250, stars 0, ads {asked};", Ended());
 		Play(0);
-		Assert.Equal($"Good Game \n120\nBest: 0; money 300, best 200, stars 1, ads {asked + 1}; saved 300, 200, 1", Ended());
+		Assert.Equal($"Good Game \n200\nBest: 0; money 300, best 200, stars 1, ads {asked + 1}; saved 300, 200, 1", Ended());
 		Assert.True(end.son.isPlaying);
 		GameManager.me.pub_ready = false;
 		Engine.Frame(60);
