@@ -26,7 +26,7 @@ public class Weapon : MonoBehaviour
 	
 		if(effect != null)
 		{
-			obj_effect = Instantiate(effect, shoot_pos.transform.position,shoot_pos.transform.rotation) as GameObject;
+			obj_effect = Instantiate(effect, shoot_pos.transform.position,shoot_pos.transform.rotation);
 			obj_effect.transform.parent = shoot_pos.transform;
 			StartCoroutine("next_frame");
 		}else{
@@ -46,7 +46,7 @@ public class Weapon : MonoBehaviour
 		// time 10.0 blocks until after 10.5.
 		if (Time.time > nextFire) { 
 			nextFire = Time.time + fireRate; 
-			GameObject obj = Instantiate(missile,shoot_pos.transform.position,shoot_pos.transform.rotation) as GameObject ;
+			GameObject obj = Instantiate(missile,shoot_pos.transform.position,shoot_pos.transform.rotation);
 			// The projectile takes the shooter's tag, so side checks on it match the firing unit.
 			obj.tag = this.gameObject.tag;
 			obj.SetActive(true);
@@ -61,8 +61,7 @@ public class Weapon : MonoBehaviour
 			if(sound.Length > 0)
 			{
 				// Picks one clip at random with a slight pitch change so repeated shots vary.
-				int num = Random.Range(0,sound.Length);
-				this.gameObject.GetComponent<AudioSource>().clip = sound[num];
+				this.gameObject.GetComponent<AudioSource>().clip = sound[Random.Range(0,sound.Length)];
 				this.gameObject.GetComponent<AudioSource>().pitch = Random.Range(0.9f,1.1f);
 				this.gameObject.GetComponent<AudioSource>().Play();
 			}
