@@ -40,11 +40,11 @@ public class pays_camera : MonoBehaviour {
 	void Update () {
 		if(ready == false)
 		{
-			me = lvl[select].transform;
+			me = lvl[select];
 			// Each city is expected to be a direct child of its country.
 			selection = lvl[select].parent.GetComponent<Pays>();
-			Vector3 pos = lvl[select].transform.localPosition;
-			pos += lvl[select].transform.up * Distance;
+			Vector3 pos = lvl[select].localPosition;
+			pos += lvl[select].up * Distance;
 			this.transform.position = pos;
 			txt_city.text = me.name;
 			txt_pays.text = selection.name;
