@@ -9,8 +9,7 @@ public class getchild : MonoBehaviour {
 	Vector3 Start_pos = transform.position;
 	// Casts upward from one unit below, so a collider at the object's own height still counts.
 	Start_pos.y -= 1;
-	Vector3 dir = new Vector3(0,1,0);
-	if(Physics.Raycast(Start_pos,dir, out hit)){
+	if(Physics.Raycast(Start_pos,Vector3.up, out hit)){
 	transform.parent = hit.transform;
 	}
 	// The component removes itself after a single parenting pass.

@@ -129,7 +129,7 @@ namespace UnityEngine {
 	}
 
 	public record struct Vector3(float x, float y, float z) {
-		public static Vector3 zero => new();
+		public static readonly Vector3 zero = new(), up = new(0, 1, 0);
 		public static Vector3 operator +(Vector3 a, Vector3 b) => (N.Vector3)a + (N.Vector3)b;
 		public static Vector3 operator *(Vector3 a, float f) => (N.Vector3)a * f;
 		public static implicit operator N.Vector3(Vector3 v) => new(v.x, v.y, v.z);
