@@ -4,7 +4,7 @@ using Xunit;
 using static Scenes;
 
 // The stand-in's state is static: one class runs the tests one at a time, each from an empty scene.
-public class Jobs {
+public class ScriptTests {
 	// Presses START on a city: "Level1" is loaded and has run no frame yet.
 	static void Play (int city) {
 		Menu();
